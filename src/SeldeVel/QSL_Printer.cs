@@ -1597,6 +1597,38 @@ private void B_SaveFront_Click(object sender, EventArgs e)
 
 private void B_SaveBack_Click(object sender, EventArgs e)
     {
+    DisplayFunction("Save QSL Back");
+    //
+    string Status = null;
+    string Error = null;
+    //
+    if (m_QSL_TemplateFilename.Length > 0)
+        {
+        string Filename;
+        string Title;
+        string Filter;
+        //
+        Filename = Path.GetDirectoryName(m_QSL_TemplateFilename) +
+                   @"\" +
+                   Path.GetFileNameWithoutExtension(m_QSL_TemplateFilename) +
+                   "_Back_Save" +
+                   Path.GetExtension(m_QSL_TemplateFilename);
+        Title = "Save File: QSO Card Back";
+        Filter = "";
+        Filter += "Visio|*.mdb;*.vsd";
+        Filter += "|ANY File|*.*";
+        String UserSelectedFilename = SaveFileSelect(Title, Filter, Globals.ConfigFileDirectory);
+        if (UserSelectedFilename.Length > 0) Filename = UserSelectedFilename;
+        m_QSL_BackDocument.SaveAs(Filename);
+        Status = null;
+        Error = null;
+        }
+    else
+        {
+        Status = "No QSL Created";
+        Error = null;
+        }    
+    DisplayStatusError(Status, Error);
     return;
     }
 
