@@ -1036,10 +1036,8 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
             if(CK_NON_USPS.Checked && (USPS_DXCC_CodeList.IndexOf(DXCC) >= 0)) continue;
             if(CK_QSL_BureauOnly.Checked && (QSL_Bureau_DXCC_CodeList.IndexOf(DXCC) < 0)) continue;
             if(CK_NON_QSL_Bureau.Checked && (QSL_Bureau_DXCC_CodeList.IndexOf(DXCC) >= 0)) continue;
-            // The two Members Only boxes use the list the other way round from the other filters:
-            // checking Members Only skips codes that are in the members-only list.
-            if(CK_QSL_BureauMembersOnly.Checked && (QSL_BureauMembersOnly_DXCC_CodeList.IndexOf(DXCC) >= 0)) continue;
-            if(CK_NON_QSL_BureauMembersOnly.Checked && (QSL_BureauMembersOnly_DXCC_CodeList.IndexOf(DXCC) < 0)) continue;
+            if(CK_QSL_BureauMembersOnly.Checked && (QSL_BureauMembersOnly_DXCC_CodeList.IndexOf(DXCC) < 0)) continue;
+            if(CK_NON_QSL_BureauMembersOnly.Checked && (QSL_BureauMembersOnly_DXCC_CodeList.IndexOf(DXCC) >= 0)) continue;
             if(CK_With_QSL_ManagerCallsign.Checked && (MyDataRow["COL_USER_DEFINED_7"].ToString().Length <= 0)) continue;
             PreviewRows++;
             //

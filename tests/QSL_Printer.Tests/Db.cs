@@ -61,3 +61,29 @@ namespace QSL_Printer.Tests
         }
     }
 }
+
+namespace QSL_Printer.Tests
+{
+    public static class Logs
+    {
+        /// <summary>
+        /// A log of six contacts in the HRD table, of different countries, sent states and dates.
+        /// </summary>
+        public static string Create(string theFolder)
+        {
+            return Db.Create(Path.Combine(theFolder, "log.mdb"),
+                "CREATE TABLE TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY INTEGER PRIMARY KEY, COL_CALL TEXT, COL_TIME_ON DATETIME, " +
+                "COL_FREQ INTEGER, COL_BAND TEXT, COL_MODE TEXT, COL_RST_SENT TEXT, COL_QSL_MSG TEXT, COL_DXCC INTEGER, " +
+                "COL_QSL_RCVD TEXT, COL_QSL_SENT TEXT, COL_QSL_SENT_VIA TEXT, COL_QSLSDATE DATETIME, " +
+                "COL_USER_DEFINED_6 TEXT, COL_USER_DEFINED_7 TEXT, COL_ADDRESS TEXT)",
+                "INSERT INTO TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY, COL_CALL, COL_TIME_ON, COL_FREQ, COL_BAND, COL_MODE, COL_RST_SENT, " +
+                "COL_QSL_MSG, COL_DXCC, COL_QSL_RCVD, COL_QSL_SENT, COL_USER_DEFINED_6, COL_USER_DEFINED_7, COL_ADDRESS) VALUES " +
+                "(1,'W1AW',  '2026-11-01 14:32:00',14074000,'20M','SSB','59','PSE QSL',291,'Y','N','K','','225 Main St')," +
+                "(2,'G3XYZ', '2026-11-05 09:15:00',7030000,'40M','CW','579','TNX',223,'Y','N','G','','12 High Street')," +
+                "(3,'JA1ABC','2026-11-10 12:00:00',21074000,'15M','FT8','-10','',339,'Y','Y','JA','','')," +
+                "(4,'KH6ABC','2026-10-01 20:00:00',14250000,'20M','SSB','59','',110,'N','Q','KH6','','')," +
+                "(5,'ZS6XX', '2026-11-20 18:00:00',28074000,'10M','FT8','-05','',462,'Y','N','ZS','W3MGR','')," +
+                "(6,'JA2XYZ','2026-11-21 08:00:00',7074000,'40M','FT8','-12','',339,'Y','N','JA','','')");
+        }
+    }
+}
