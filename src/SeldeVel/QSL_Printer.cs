@@ -1914,7 +1914,7 @@ private void B_BatchSizeUnlimited_Click(object sender, EventArgs e)
 
 private void B_ClearSelections_Click(object sender, EventArgs e)
     {
-    DisplayFunction("Set Batch Size to Unlimited");
+    DisplayFunction("Clear Selections");
     //
     ClearSelections();
     //
@@ -1944,7 +1944,7 @@ private void ClearSelections()
 
 private void B_QRZ_Click(object sender, EventArgs e)
     {
-    DisplayFunction("Set Batch Size to Unlimited");
+    DisplayFunction("Get Mailing Address from QRZ.com");
     //
     string Status = "";
     string Error = "";

@@ -26,16 +26,30 @@ namespace QSL_Printer.Tests
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data"); }
         }
 
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> s_Work =
+            new System.Collections.Concurrent.BlockingCollection<Action>();
+        private static Thread s_Thread;
+
         /// <summary>
-        /// Runs theBody on its own STA thread, as the program's UI thread.
+        /// Runs theBody on the one STA thread that plays the program's UI thread for every test
+        /// (WinForms under Mono posts to controls of the first UI thread).
         /// </summary>
         public static void Run(Action theBody)
         {
+            lock (s_Work)
+            {
+                if (s_Thread == null)
+                {
+                    s_Thread = new Thread(() => { foreach (Action theWork in s_Work.GetConsumingEnumerable()) theWork(); });
+                    s_Thread.IsBackground = true;
+                    s_Thread.SetApartmentState(ApartmentState.STA);
+                    s_Thread.Start();
+                }
+            }
             Exception theError = null;
-            Thread theThread = new Thread(() => { try { theBody(); } catch (Exception e) { theError = e; } });
-            theThread.SetApartmentState(ApartmentState.STA);
-            theThread.Start();
-            theThread.Join();
+            ManualResetEventSlim theDone = new ManualResetEventSlim();
+            s_Work.Add(() => { try { theBody(); } catch (Exception e) { theError = e; } finally { theDone.Set(); } });
+            theDone.Wait();
             if (theError != null) throw new Exception(theError.Message, theError);
         }
 
@@ -146,10 +160,21 @@ namespace QSL_Printer.Tests
         {
             foreach (MenuStrip theStrip in theForm.Controls.OfType<MenuStrip>())
             {
-                ToolStripItem[] theFound = theStrip.Items.Find(theName, true);
-                if (theFound.Length > 0) return (ToolStripMenuItem)theFound[0];
+                ToolStripMenuItem theFound = MenuItem(theStrip.Items, theName);
+                if (theFound != null) return theFound;
             }
             throw new ArgumentException("No menu item " + theName);
+        }
+
+        private static ToolStripMenuItem MenuItem(ToolStripItemCollection theItems, string theName)
+        {
+            foreach (ToolStripMenuItem theItem in theItems.OfType<ToolStripMenuItem>())
+            {
+                if (theItem.Name == theName) return theItem;
+                ToolStripMenuItem theFound = MenuItem(theItem.DropDownItems, theName);
+                if (theFound != null) return theFound;
+            }
+            return null;
         }
 
         /// <summary>
@@ -171,6 +196,41 @@ namespace QSL_Printer.Tests
             try { theAction(); }
             finally { theTimer.Stop(); theTimer.Dispose(); }
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs theAction, which opens a modal form of type T; theAnswer fills it in and closes it.
+        /// </summary>
+        public static void WithDialog<T>(Action theAction, Action<T> theAnswer) where T : Form
+        {
+            System.Windows.Forms.Timer theTimer = new System.Windows.Forms.Timer();
+            theTimer.Interval = 100;
+            theTimer.Tick += delegate
+            {
+                T theDialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (theDialog == null) return;
+                theTimer.Stop();
+                theAnswer(theDialog);
+            };
+            theTimer.Start();
+            try { theAction(); }
+            finally { theTimer.Stop(); theTimer.Dispose(); }
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Pumps the form's messages until theCondition holds, for at most ten seconds.
+        /// </summary>
+        public static bool WaitFor(Func<bool> theCondition)
+        {
+            DateTime theEnd = DateTime.Now.AddSeconds(10);
+            while (!theCondition())
+            {
+                if (DateTime.Now > theEnd) return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
         }
 
         private static void AnswerFileDialog(Form theDialog, string theFilename)

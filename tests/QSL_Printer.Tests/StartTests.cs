@@ -35,6 +35,7 @@ namespace QSL_Printer.Tests
                 Gui.Click(theForm, "B_ClearSelections");
                 Assert.False(Gui.Control<CheckBox>(theForm, "CK_USA_Only").Checked);
                 Assert.Equal(new DateTime(1900, 1, 1), Gui.Control<DateTimePicker>(theForm, "DT_FromDateTime").Value);
+                Assert.Contains("Function: Clear Selections", Gui.Status(theForm));
                 Assert.StartsWith(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), Globals.ConfigFileDirectory);
 
                 Gui.Click(theForm, "B_Quit");
