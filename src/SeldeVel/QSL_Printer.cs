@@ -147,12 +147,16 @@ private void AugmentMainMenu()
     ToolStripMenuItem MI_Download_ARRL_DXCC_CountryList = new ToolStripMenuItem("Download ARRL DXCC Country List");
     MI_Download_ARRL_DXCC_CountryList.Name = "MI_MainMenu_Tools_Download_ARRL_DXCC_CountryList";
     MI_Download_ARRL_DXCC_CountryList.Click += new EventHandler(MI_MainMenu_Tools_Download_ARRL_DXCC_CountryList_Click);
+    ToolStripMenuItem MI_Download_ARRL_QSL_Bureau_Outgoing = new ToolStripMenuItem("Download ARRL Outgoing QSL Bureau List");
+    MI_Download_ARRL_QSL_Bureau_Outgoing.Name = "MI_MainMenu_Tools_Download_ARRL_QSL_Bureau_Outgoing";
+    MI_Download_ARRL_QSL_Bureau_Outgoing.Click += new EventHandler(MI_MainMenu_Tools_Download_ARRL_QSL_Bureau_Outgoing_Click);
     ToolStripMenuItem MI_Generate_XML_CountryCodeFile = new ToolStripMenuItem("Generate XML Country Code List");
     MI_Generate_XML_CountryCodeFile.Name = "MI_MainMenu_Tools_Generate_XML_CountryCodeFile";
     MI_Generate_XML_CountryCodeFile.Click += new EventHandler(MI_MainMenu_Tools_Generate_XML_CountryCodeFile_Click);
     ToolStripMenuItem[] MenuStripItems = new ToolStripMenuItem[]
         {
         MI_Download_ARRL_DXCC_CountryList,
+        MI_Download_ARRL_QSL_Bureau_Outgoing,
         MI_Generate_XML_CountryCodeFile,
         }; 
     MI_MainMenu_Tools.DropDownItems.AddRange(MenuStripItems);
@@ -1340,6 +1344,18 @@ private void MI_MainMenu_Tools_Download_ARRL_DXCC_CountryList_Click(object sende
     string Display = "";
     string Error = "";
     LocationManager.Download_ARRL_DXCC_CountryList(ref Display, ref Error);
+    //
+    DisplayStatusError(Display, Error);
+    return;
+    }
+
+private void MI_MainMenu_Tools_Download_ARRL_QSL_Bureau_Outgoing_Click(object sender, EventArgs e)
+    {
+    DisplayFunction(string.Format("Download ARRL Outgoing QSL Bureau List"));
+    //
+    string Display = "";
+    string Error = "";
+    LocationManager.Download_ARRL_QSL_Bureau_Outgoing(ref Display, ref Error);
     //
     DisplayStatusError(Display, Error);
     return;
