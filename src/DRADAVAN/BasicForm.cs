@@ -178,8 +178,6 @@ namespace DRADAVAN
             int iret = DRADAVAN.Globals.HelpFile.DisplayHelp(theName, theTag);
 
             DisplayHelpError(iret);
-        
-            DisplayStatusError();
         }
 
 

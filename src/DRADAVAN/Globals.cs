@@ -29,7 +29,7 @@ namespace DRADAVAN
         /// </summary>
         public static string ProgramDirectory
         {
-            get { return Path.GetDirectoryName(typeof(Globals).Assembly.Location) + Path.DirectorySeparatorChar; }
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar; }
         }
 
         //---------------
