@@ -12,15 +12,18 @@ namespace QSL_Printer.Tests
         {
             Gui.Run(() =>
             {
-                string theFile = Gui.FreshConfiguration(c => c.SetParameter("QSL", "BatchSize", "25"));
+                // A fresh folder: the program seeds it with the shipped default (port 52001).
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Gui.NewFolder());
                 var theForm = Gui.Start();
+                Assert.True(System.IO.File.Exists(Globals.ConfigFileDirectory + Globals.c_ConfigFilename));
                 Assert.Equal("Tools", Gui.MenuItem(theForm, "MI_MainMenu_Tools").Text);
                 Assert.Equal("Configure", Gui.MenuItem(theForm, "MSI_Configure").Text);
-                Assert.Equal("25", Gui.Text(theForm, "B_BatchSizeDefault"));
+                Assert.Equal("10", Gui.Text(theForm, "B_BatchSizeDefault"));
+                Assert.Throws<System.Net.Sockets.SocketException>(() => new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 52001)));
                 Assert.Contains("Function", Gui.Status(theForm));
 
                 Gui.Click(theForm, "B_BatchSizeDefault");
-                Assert.Equal(25m, Gui.Control<NumericUpDown>(theForm, "TW_BatchSize").Value);
+                Assert.Equal(10m, Gui.Control<NumericUpDown>(theForm, "TW_BatchSize").Value);
                 Gui.Click(theForm, "B_BatchSizeUnlimited");
                 Assert.Equal(0m, Gui.Control<NumericUpDown>(theForm, "TW_BatchSize").Value);
 
