@@ -19,7 +19,8 @@ namespace QSL_Printer.Tests
                 Assert.Equal("Tools", Gui.MenuItem(theForm, "MI_MainMenu_Tools").Text);
                 Assert.Equal("Configure", Gui.MenuItem(theForm, "MSI_Configure").Text);
                 Assert.Equal("10", Gui.Text(theForm, "B_BatchSizeDefault"));
-                Assert.Throws<System.Net.Sockets.SocketException>(() => new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 52001)));
+                Assert.Equal(52001, ((UDP_RCVR)Gui.Field(theForm, "m_UDP_RCVR")).Port);
+                Assert.True(((System.Threading.Thread)Gui.Field(Gui.Field(theForm, "m_UDP_RCVR"), "m_Thread")).IsAlive);
                 Assert.Contains("Function", Gui.Status(theForm));
 
                 Gui.Click(theForm, "B_BatchSizeDefault");
