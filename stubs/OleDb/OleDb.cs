@@ -21,12 +21,11 @@ namespace System.Data.OleDb
         public static readonly Guid Tables = new Guid("c8b52229-5cf3-11ce-ade5-00aa0044773d");
     }
 
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         internal SqliteConnection m_Connection;
 
         public OleDbConnection() { ConnectionString = ""; }
-        public OleDbConnection(string theConnectionString) { ConnectionString = theConnectionString; }
 
         public string ConnectionString { get; set; }
 
@@ -48,8 +47,6 @@ namespace System.Data.OleDb
             if (m_Connection != null) m_Connection.Close();
             m_Connection = null;
         }
-
-        public void Dispose() { Close(); }
 
         /// <summary>
         /// With OleDbSchemaGuid.Tables: one row a user table, with TABLE_NAME and TABLE_TYPE.
@@ -189,11 +186,10 @@ namespace System.Data.OleDb
 
     /// <summary>
     /// Builds the update commands of an adapter in Access; nothing here writes through an adapter,
-    /// so it only keeps the adapter.
+    /// so it does nothing.
     /// </summary>
     public class OleDbCommandBuilder
     {
-        public OleDbCommandBuilder(OleDbDataAdapter theAdapter) { DataAdapter = theAdapter; }
-        public OleDbDataAdapter DataAdapter { get; private set; }
+        public OleDbCommandBuilder(OleDbDataAdapter theAdapter) { }
     }
 }

@@ -28,7 +28,6 @@ namespace Microsoft.Office.Interop.Visio
     {
         internal List<Document> m_Documents = new List<Document>();
         internal Shape m_Clipboard;
-        internal Window m_ActiveWindow;
         internal int m_DrawingCount;
 
         public Application() { Documents = new Documents(this); }
@@ -48,7 +47,7 @@ namespace Microsoft.Office.Interop.Visio
             get
             {
                 List<Window> theWindows = new List<Window>();
-                foreach (Document theDocument in m_Documents) theWindows.Add(new Window(this, theDocument));
+                foreach (Document theDocument in m_Documents) theWindows.Add(new Window(theDocument));
                 return new Windows(theWindows);
             }
         }
@@ -60,14 +59,13 @@ namespace Microsoft.Office.Interop.Visio
         }
     }
 
-    public class Documents : IEnumerable
+    public class Documents
     {
         private Application m_Application;
         internal Documents(Application theApplication) { m_Application = theApplication; }
 
         public int Count { get { return m_Application.m_Documents.Count; } }
         public Document this[int theIndex] { get { return m_Application.m_Documents[theIndex - 1]; } }
-        public IEnumerator GetEnumerator() { return m_Application.m_Documents.GetEnumerator(); }
 
         /// <summary>
         /// A new untitled document made from the template, or a blank one-page document when the
@@ -295,7 +293,7 @@ namespace Microsoft.Office.Interop.Visio
         public object ZoomBehavior { get; set; }
     }
 
-    public class Pages : IEnumerable
+    public class Pages
     {
         private Document m_Document;
         internal List<Page> m_Pages = new List<Page>();
@@ -303,7 +301,6 @@ namespace Microsoft.Office.Interop.Visio
 
         public int Count { get { return m_Pages.Count; } }
         public Page this[int theIndex] { get { return m_Pages[theIndex - 1]; } }
-        public IEnumerator GetEnumerator() { return m_Pages.GetEnumerator(); }
 
         public Page Add()
         {
@@ -441,8 +438,6 @@ namespace Microsoft.Office.Interop.Visio
         private List<Shape> m_Shapes;
         internal Selection(List<Shape> theShapes) { m_Shapes = theShapes; }
 
-        public int Count { get { return m_Shapes.Count; } }
-
         public void Move(double theDX, double theDY, VisUnitCodes theUnits)
         {
             foreach (Shape theShape in m_Shapes) { theShape.m_X += theDX; theShape.m_Y += theDY; }
@@ -469,23 +464,25 @@ namespace Microsoft.Office.Interop.Visio
         }
     }
 
-    public class Windows : IEnumerable
+    public class Windows
     {
         private List<Window> m_Windows;
         internal Windows(List<Window> theWindows) { m_Windows = theWindows; }
 
         public int Count { get { return m_Windows.Count; } }
         public Window this[short theIndex] { get { return m_Windows[theIndex - 1]; } }
-        public IEnumerator GetEnumerator() { return m_Windows.GetEnumerator(); }
     }
 
     public class Window
     {
-        private Application m_Application;
-        internal Window(Application theApplication, Document theDocument) { m_Application = theApplication; Document = theDocument; }
+        internal Window(Document theDocument) { Document = theDocument; }
 
         public Document Document { get; private set; }
-        public void Activate() { m_Application.m_ActiveWindow = this; }
+
+        /// <summary>
+        /// Brings the window to the front; there is no screen here.
+        /// </summary>
+        public void Activate() { }
     }
 
     public class PageSheet

@@ -17,7 +17,6 @@ namespace Microsoft.Office.Interop.Word
 
     public class Documents
     {
-        internal List<Document> m_Documents = new List<Document>();
 
         /// <summary>
         /// A new document from the template file (the first argument); the others are not read.
@@ -28,7 +27,6 @@ namespace Microsoft.Office.Interop.Word
             string theFilename = theTemplate as string;
             if (theFilename != null && theFilename.Length > 0)
                 foreach (string theLine in File.ReadAllLines(theFilename)) theDocument.m_Paragraphs.Add(new Paragraph(theLine));
-            m_Documents.Add(theDocument);
             return theDocument;
         }
     }
