@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -105,13 +106,18 @@ namespace DRADAVAN
         // *********************************************************
         /// <summary>
         /// An element named theName (not yet appended) holding theText and one child element per
-        /// column, named by the column.
+        /// column, named by the column. A date is written "yyyy-MM-dd HH:mm:ss", the form the
+        /// program reads, whatever the culture.
         /// </summary>
         public static XmlElement Create_XML(ref XmlDocument theXmlDocument, ref DataRow theDataRow, string theName, string theText)
         {
             XmlElement theElement = NewElement(theXmlDocument, theName, theText);
             foreach (DataColumn theColumn in theDataRow.Table.Columns)
-                theElement.AppendChild(NewElement(theXmlDocument, theColumn.ColumnName, theDataRow[theColumn].ToString()));
+            {
+                object theValue = theDataRow[theColumn];
+                string theValueText = theValue is DateTime ? ((DateTime)theValue).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : theValue.ToString();
+                theElement.AppendChild(NewElement(theXmlDocument, theColumn.ColumnName, theValueText));
+            }
             return theElement;
         }
 

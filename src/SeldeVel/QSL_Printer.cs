@@ -1131,6 +1131,7 @@ private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
     if (m_LogDatabaseFilename.Length <= 0)
         {
         theError = "NO Filename for Log Database";
+        return;
         }
     //
     //

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Linq;
 using System.Windows.Forms;
 using DRADAVAN;
@@ -86,6 +88,13 @@ namespace QSL_Printer.Tests
                 string theCard = Path.Combine(theFolder, "Card[QSL].vsd");
                 File.Copy(Path.Combine(Gui.DataDirectory, "Card[QSL].vsd"), theCard);
                 Gui.WithFileDialogs(() => Gui.Click(theForm, "B_OpenQSL"), theCard);
+                Gui.WithFileDialogs(() => Gui.Click(theForm, "B_ComposeFromLog"), new string[] { null });
+                Gui.Click(theForm, "B_UpdateLog");
+                Assert.Contains("Error: NO Filename for Log Database", Gui.Status(theForm));
+
+                // The card's date and time do not follow the culture.
+                CultureInfo theCulture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
                 Gui.Check(theForm, "CK_RcvdAndNotSent");
                 Gui.Control<NumericUpDown>(theForm, "TW_BatchSize").Value = 2;
                 Gui.WithFileDialogs(() => Gui.Click(theForm, "B_ComposeFromLog"), theLog);
@@ -97,7 +106,7 @@ namespace QSL_Printer.Tests
                 Assert.Contains("Page=W1AW-1", theText);
                 Assert.Contains("Page=G3XYZ-2", theText);
                 Assert.DoesNotContain("ZS6XX", theText);
-                Assert.Contains("MHz 14.0740 MHz Band 20m Mode SSB RST 59", theText);
+                Assert.Contains("Date 2026-11-01 Time 1432z MHz 14.0740 MHz Band 20m Mode SSB RST 59", theText);
                 Assert.Contains("PSE X TNX  QSL", SaveBack(theForm, theFolder));
 
                 Gui.Click(theForm, "B_UpdateLog");
@@ -105,6 +114,7 @@ namespace QSL_Printer.Tests
                 string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
                 Assert.Equal(string.Format("1,Y,D,{0};2,Y,D,{0};3,Y,,;4,Q,,;5,Y,D,{0};6,Y,D,{0};", today),
                     Db.Query(theLog, "SELECT COL_PRIMARY_KEY, COL_QSL_SENT, COL_QSL_SENT_VIA, substr(CAST(COL_QSLSDATE AS TEXT),1,10) FROM TABLE_HRD_CONTACTS_V01 ORDER BY 1"));
+                Thread.CurrentThread.CurrentCulture = theCulture;
                 Gui.Stop(theForm);
             });
         }
