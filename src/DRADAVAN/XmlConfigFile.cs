@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -20,6 +21,7 @@ namespace DRADAVAN
         private XmlDocument m_Document = new XmlDocument();
         private List<string[]> m_Walk = null;
         private int m_WalkIndex = 0;
+        private DateTime m_LastWriteTime = DateTime.MinValue;    // the file's, when last loaded or saved
 
         public string Filename { get; set; }
 
@@ -63,11 +65,23 @@ namespace DRADAVAN
         {
             m_Document = new XmlDocument();
             m_Document.Load(Filename);
+            m_LastWriteTime = File.GetLastWriteTimeUtc(Filename);
         }
 
         public void Save()
         {
             m_Document.Save(Filename);
+            m_LastWriteTime = File.GetLastWriteTimeUtc(Filename);
+        }
+
+        /// <summary>
+        /// Reads the file again when it changed on disk since it was last loaded or saved (the
+        /// user may have changed it in the editor).
+        /// </summary>
+        private void Refresh()
+        {
+            if (m_LastWriteTime != DateTime.MinValue && File.Exists(Filename) &&
+                File.GetLastWriteTimeUtc(Filename) != m_LastWriteTime) Load();
         }
 
         // **********************************************************************
@@ -94,6 +108,7 @@ namespace DRADAVAN
         /// </summary>
         public string GetParameter(string theSection, string theKey, bool theAddIfMissing = false)
         {
+            Refresh();
             XmlElement theParameter = FindParameter(FindSection(theSection), theKey);
             if (theParameter != null) return theParameter.GetAttribute("Value");
             if (theAddIfMissing) SetParameter(theSection, theKey, "", true);
@@ -106,6 +121,7 @@ namespace DRADAVAN
         /// </summary>
         public void SetParameter(string theSection, string theKey, string theValue, bool theSaveNow = true)
         {
+            Refresh();
             XmlElement theSectionElement = FindSection(theSection);
             if (theSectionElement == null)
             {
@@ -129,6 +145,7 @@ namespace DRADAVAN
         /// </summary>
         public string[] GetSections()
         {
+            Refresh();
             List<string> theList = new List<string>();
             foreach (XmlElement theElement in m_Document.DocumentElement.SelectNodes("Section"))
                 theList.Add(theElement.GetAttribute("Name"));
@@ -141,6 +158,7 @@ namespace DRADAVAN
         /// </summary>
         public string[] GetKeys(string theSection)
         {
+            Refresh();
             List<string> theList = new List<string>();
             XmlElement theSectionElement = FindSection(theSection);
             if (theSectionElement != null)
@@ -156,6 +174,7 @@ namespace DRADAVAN
         // **********************************************************************
         public bool GetFirstParameter()
         {
+            Refresh();
             m_Walk = new List<string[]>();
             foreach (XmlElement theSection in m_Document.DocumentElement.SelectNodes("Section"))
             {

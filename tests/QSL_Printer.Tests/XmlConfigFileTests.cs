@@ -49,6 +49,23 @@ namespace QSL_Printer.Tests
         }
 
         [Fact]
+        public void AChangeMadeToTheFileFromOutsideIsReadAndKeptByTheNextSet()
+        {
+            string theFilename;
+            XmlConfigFile theConfig = NewFile(out theFilename);
+            theConfig.SetParameter("QSL", "BatchSize", "10");
+            // The editor's save; its time is set apart, as a save in the same clock tick keeps the time.
+            File.WriteAllText(theFilename, File.ReadAllText(theFilename).Replace("Value=\"10\"", "Value=\"25\""));
+            File.SetLastWriteTimeUtc(theFilename, File.GetLastWriteTimeUtc(theFilename).AddSeconds(1));
+            Assert.Equal("25", theConfig.GetParameter("QSL", "BatchSize"));
+
+            File.WriteAllText(theFilename, File.ReadAllText(theFilename).Replace("Value=\"25\"", "Value=\"30\""));
+            File.SetLastWriteTimeUtc(theFilename, File.GetLastWriteTimeUtc(theFilename).AddSeconds(2));
+            theConfig.SetParameter("QSL", "TemplateDirectory", "/tmp");
+            Assert.Contains("Key=\"BatchSize\" Value=\"30\"", File.ReadAllText(theFilename));
+        }
+
+        [Fact]
         public void TheWalkVisitsEveryParameterInFileOrderAndEmptySectionsOnce()
         {
             string theFilename;
