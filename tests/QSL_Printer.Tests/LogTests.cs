@@ -1,8 +1,8 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Threading;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DRADAVAN;
 using SeldeVel;
