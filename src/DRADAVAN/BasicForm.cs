@@ -148,7 +148,10 @@ namespace DRADAVAN
         /// </summary>
         protected void ResetControls()
         {
+            foreach (Control theControl in new System.Collections.ArrayList(this.Controls)) theControl.Dispose();
             this.Controls.Clear();
+            if (components != null) components.Dispose();
+            this.HelpRequested -= new System.Windows.Forms.HelpEventHandler(this.ControlHelpRequested);
             InitializeComponent();
         }
 

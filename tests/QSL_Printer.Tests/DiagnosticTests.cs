@@ -64,8 +64,26 @@ namespace QSL_Printer.Tests
                 Globals.ConfigFile.SetParameter("Files", "HelpFile", "missing.html");
                 PressF1(Gui.Control<Button>(theForm, "B_Compose"));
                 Assert.Contains("Help File Not Available", Gui.Status(theForm));
+
+                ResetForm theReset = new ResetForm();
+                theReset.Reset();
+                PressF1(theReset);
+                Assert.Equal(1, theReset.m_Requests);
+                theReset.Dispose();
                 Gui.Stop(theForm);
             });
+        }
+
+        /// <summary>
+        /// A form that rebuilds its controls and counts the help requests it handles.
+        /// </summary>
+        private class ResetForm : BasicForm
+        {
+            public int m_Requests;
+
+            public void Reset() { ResetControls(); }
+
+            public override void ControlHelpRequested(object sender, HelpEventArgs hlpevent) { m_Requests++; }
         }
 
         [Fact]
