@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Collections;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 
@@ -42,9 +43,6 @@ namespace DRADAVAN
         /// <param name="theTargetLogFilename"></param>
         public static bool Create_EmptyLog_HRD5(string theTargetLogFilename)
         {
-            // Delete the target file, if it exists
-            if (File.Exists(theTargetLogFilename)) File.Delete(theTargetLogFilename);
-
             bool theResult;
 
             // The template's file name comes from the config parameter Files/EmptyDatabaseHRD5 and
@@ -54,11 +52,11 @@ namespace DRADAVAN
                 Globals.ConfigFile.GetParameter("Files", "EmptyDatabaseHRD5", true);
             if (File.Exists(theLogFilename))
             {
+                // Delete the target file, if it exists, only once the template is known to be
+                // there, so that Copy does not fail because the file already exists.
+                if (File.Exists(theTargetLogFilename)) File.Delete(theTargetLogFilename);
                 try
                 {
-                    // The target was deleted above, so Copy does not fail because the file already
-                    // exists. If the template is missing, the method returns false after that
-                    // deletion has already happened.
                     File.Copy(theLogFilename, theTargetLogFilename);
                     theResult = true;
                 }
@@ -264,19 +262,18 @@ namespace DRADAVAN
             // The cutoff is in UTC, so COL_TIME_ON is assumed to be stored in UTC.
             DateTime theTime = DateTime.UtcNow - theTimeSpan;
             theTableName = c_HRD5_Indicator;
-            theColumnList = "COL_NAME, COL_TIME_ON";
-            // The DateTime goes into the Access #...# literal through the current culture's
-            // ToString. Access reads those literals as US month/day order, so other culture
-            // formats may parse wrongly. Because COL_TIME_ON is among the DISTINCT columns, a name
-            // appears once per distinct time rather than once overall.
+            theColumnList = "COL_NAME";
+            // The DateTime goes into the Access #...# literal in the culture-independent
+            // yyyy-MM-dd form, which Access reads the same way whatever the culture.
             theSqlCommand = 
                 String.Format("SELECT DISTINCT {0} FROM {1} WHERE COL_TIME_ON >= #{2}# ORDER BY COL_NAME;",
-                    theColumnList, theTableName, theTime);
+                    theColumnList, theTableName, theTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 
             theResult2 = "";
-            // Errors are collected in theResult2, which is then dropped, so the caller's theResult
-            // is not changed and a failed query just gives an empty list.
+            // Errors are collected in theResult2 and added to the caller's theResult; a failed
+            // query gives an empty list.
             ArrayList theNameList = LogManager.GetLogItemList(ref theResult2, theDatabaseFilename, theSqlCommand, theTimeSpan);
+            theResult = theResult + theResult2;
 
             return theNameList;
         } // end of Get_NCS_Callsign_List() method
@@ -299,14 +296,15 @@ namespace DRADAVAN
 
             DateTime theTime = DateTime.UtcNow - theTimeSpan;
             theTableName = c_HRD5_Indicator;
-            theColumnList = "COL_CALL, COL_TIME_ON";
+            theColumnList = "COL_CALL";
             theSqlCommand =
                 String.Format("SELECT DISTINCT {0} FROM {1} WHERE COL_TIME_ON >= #{2}# AND (COL_BAND IS NOT NULL AND COL_BAND <> '') ORDER BY {0};",
-                    theColumnList, theTableName, theTime);
+                    theColumnList, theTableName, theTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 
 
             theResult2 = "";
             ArrayList theNameList = LogManager.GetLogItemList(ref theResult2, theDatabaseFilename, theSqlCommand, theTimeSpan);
+            theResult = theResult + theResult2;
 
             return theNameList;
         } // end of Get_NET_Designator_List() method
@@ -332,10 +330,11 @@ namespace DRADAVAN
             theColumnList = "COL_CALL, COL_TIME_ON";
             theSqlCommand =
                 String.Format("SELECT DISTINCT {0} FROM {1} WHERE COL_TIME_ON >= #{2}# AND (COL_BAND IS NULL OR COL_BAND = '') ORDER BY COL_TIME_ON DESC;",
-                    theColumnList, theTableName, theTime);
+                    theColumnList, theTableName, theTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 
             theResult2 = "";
             ArrayList theNameList = LogManager.GetLogItemList(ref theResult2, theDatabaseFilename, theSqlCommand, theTimeSpan);
+            theResult = theResult + theResult2;
 
             return theNameList;
         } // end of Get_OFF_AIR_Activity_List() method
@@ -445,6 +444,10 @@ namespace DRADAVAN
                 theTableName = Globals.ConfigFile.GetParameter("Files", theTableNameSubKey, true);
             }
 
+            // Convert.ToDateTime parses with the current culture and throws on bad input, before
+            // the database is opened.
+            DateTime theDate = Convert.ToDateTime(theDateTime);
+
             OleDbConnection theConnection = new OleDbConnection();
             theDatabaseError = Database.Open_Connection_OLEDB(theConnection, theFilename);
             if (theDatabaseError != DatabaseError.OK)
@@ -456,13 +459,10 @@ namespace DRADAVAN
             ArrayList theTableList;
             theTableList = Database.Get_TableNames(theConnection);
 
-            // Convert.ToDateTime parses with the current culture and throws on bad input. The
-            // connection is not closed on that path.
-            DateTime theDate = Convert.ToDateTime(theDateTime);
             string theQuery;
             // This finds the record whose date range covers theDate; both ends are inclusive. If
             // several ranges overlap, the first row returned is used.
-            theQuery = String.Format("SELECT * from {0} WHERE BEGIN_DATE <= #{1}# AND END_DATE >= #{1}#", "[" + theTableName + "]", theDate);
+            theQuery = String.Format("SELECT * from {0} WHERE BEGIN_DATE <= #{1}# AND END_DATE >= #{1}#", "[" + theTableName + "]", theDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
 
             OleDbDataAdapter theCommand = new OleDbDataAdapter(theQuery, theConnection);
             OleDbCommandBuilder theCommandBuilder = new OleDbCommandBuilder(theCommand);
@@ -475,9 +475,9 @@ namespace DRADAVAN
 
             DataTable theFoundDataTable = new DataTable();
             theFoundDataTable = theDataSet.Tables[0];
-            // This early return leaves the connection open.
             if (theFoundDataTable.Rows.Count <= 0)
             {
+                Database.Close_Connection_OLEDB(theConnection);
                 theResult = theResult + String.Format("Error Reading Database={0}, Table={1}\r\n  Query={2}\r\n", theFilename, theTableName, theQuery);
                 theDatabaseError = DatabaseError.QueryError;
                 return theDatabaseError; 
@@ -489,9 +489,7 @@ namespace DRADAVAN
             theDatabaseError = Database.Close_Connection_OLEDB(theConnection);
             if (theDatabaseError != DatabaseError.OK)
             {
-                // The message prints the theDatabaseFilename argument, which is empty when the
-                // file name came from config.
-                theResult = theResult + String.Format("Error Closing Database={0}\r\n", theDatabaseFilename);
+                theResult = theResult + String.Format("Error Closing Database={0}\r\n", theFilename);
                 return theDatabaseError; 
             }
 
@@ -665,15 +663,16 @@ namespace DRADAVAN
                     theDatabaseError = Database.Close_Connection_OLEDB(theConnection);
                     if (theDatabaseError != DatabaseError.OK)
                     {
-                        theResult = theResult + String.Format("Error Closing Database={0}\r\n", theDatabaseFilename);
+                        theResult = theResult + String.Format("Error Closing Database={0}\r\n", theFilename);
                         return theDatabaseError;
                     }
                     return theDatabaseError; 
                 }
             }
 
-            // When nothing matches the connection is left open and UnknownError is returned. The
+            // When nothing matches the connection is closed and UnknownError is returned. The
             // result text is not written to.
+            Database.Close_Connection_OLEDB(theConnection);
             theDataRow = null;
             theDatabaseError = DatabaseError.UnknownError;
 
@@ -751,13 +750,14 @@ namespace DRADAVAN
                     theDatabaseError = Database.Close_Connection_OLEDB(theConnection);
                     if (theDatabaseError != DatabaseError.OK)
                     {
-                        theResult = theResult + String.Format("Error Closing Database={0}\r\n", theDatabaseFilename);
+                        theResult = theResult + String.Format("Error Closing Database={0}\r\n", theFilename);
                         return theDatabaseError;
                     }
                     return theDatabaseError;
                 }
             }
 
+            Database.Close_Connection_OLEDB(theConnection);
             theDataRow = null;
             theDatabaseError = DatabaseError.UnknownError;
 

@@ -952,15 +952,15 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
             {
             if (!CK_PrintQueued.Checked && !CK_RcvdAndNotSent.Checked) SQL_Command += "WHERE ";
             if (CK_PrintQueued.Checked || CK_RcvdAndNotSent.Checked) SQL_Command += "AND ";
-            // The dates use Access #...# literals in the local short-date format, and only the
-            // date part is compared.
-            SQL_Command += string.Format("COL_TIME_ON >= #{0}# ", DT_FromDateTime.Value.ToShortDateString());
+            // The dates use Access #...# literals in the culture-independent yyyy-MM-dd form, and
+            // only the date part is compared.
+            SQL_Command += string.Format("COL_TIME_ON >= #{0}# ", DT_FromDateTime.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
             }
         if (DT_ToDateTime.Value < new DateTime(2100, 1, 1))
             {
             if (!CK_PrintQueued.Checked && !CK_RcvdAndNotSent.Checked && DT_FromDateTime.Value <= new DateTime(1900, 1, 1)) SQL_Command += "WHERE ";
             if (CK_PrintQueued.Checked || CK_RcvdAndNotSent.Checked || DT_FromDateTime.Value > new DateTime(1900, 1, 1)) SQL_Command += "AND ";
-            SQL_Command += string.Format("COL_TIME_ON <= #{0}# ", DT_ToDateTime.Value.ToShortDateString());
+            SQL_Command += string.Format("COL_TIME_ON <= #{0}# ", DT_ToDateTime.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
             }
         //
         // Sort Display
@@ -1150,10 +1150,10 @@ private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
         // Issue SQL UPDATE Command for Each DataRow
         //
         DateTime RightNowZ = DateTime.UtcNow;
-        // Only the date is written, in the local short-date format, taken from the current UTC
-        // time, so near midnight it can differ from the local date.
+        // Only the date is written, in the culture-independent yyyy-MM-dd form, taken from the
+        // current UTC time, so near midnight it can differ from the local date.
         DateTime RightNowZ_DateOnly = new DateTime(RightNowZ.Year, RightNowZ.Month, RightNowZ.Day);
-        String LocalDate = RightNowZ.ToShortDateString();
+        String LocalDate = RightNowZ.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         //
         for (int RowNr = 0; RowNr < MyDataTable.Rows.Count; RowNr++)
             {

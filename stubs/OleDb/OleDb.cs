@@ -114,6 +114,8 @@ namespace System.Data.OleDb
 
         /// <summary>
         /// #12/14/2026# or #12/14/2026 18:00:00# becomes '2026-12-14 00:00:00' or '2026-12-14 18:00:00'.
+        /// As in Access, a literal is read in US month/day order (or as yyyy-MM-dd) whatever the
+        /// culture; only a literal that is no US date is read in the current culture.
         /// Literals inside quoted strings are left alone.
         /// </summary>
         internal static string TranslateDates(string theSql)
@@ -123,8 +125,8 @@ namespace System.Data.OleDb
                 if (!theMatch.Groups[1].Success) return theMatch.Value;
                 string theText = theMatch.Groups[1].Value.Trim();
                 DateTime theDate;
-                if (!DateTime.TryParse(theText, CultureInfo.CurrentCulture, DateTimeStyles.None, out theDate) &&
-                    !DateTime.TryParse(theText, CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out theDate))
+                if (!DateTime.TryParse(theText, CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out theDate) &&
+                    !DateTime.TryParse(theText, CultureInfo.CurrentCulture, DateTimeStyles.None, out theDate))
                     throw new FormatException("Not a date literal: #" + theText + "#");
                 return "'" + theDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
             });

@@ -1,5 +1,9 @@
 using System;
+using System.Data;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using DRADAVAN;
 using Xunit;
 
@@ -52,11 +56,59 @@ namespace QSL_Printer.Tests
             DateTime theNow = DateTime.UtcNow;
             string theLog = Db.Create(Path.Combine(Gui.NewFolder(), "log.mdb"),
                 "CREATE TABLE TABLE_HRD_CONTACTS_V01 (COL_PRIMARY_KEY INTEGER PRIMARY KEY, COL_CALL TEXT, COL_NAME TEXT, COL_TIME_ON DATETIME)",
-                string.Format("INSERT INTO TABLE_HRD_CONTACTS_V01 VALUES (1,'W1AW','Hiram','{0}'), (2,'G3XYZ','Old','{1}')",
+                string.Format("INSERT INTO TABLE_HRD_CONTACTS_V01 VALUES (1,'W1AW','Hiram','{0}'), (2,'G3XYZ','Old','{1}'), (3,'W1AW','Hiram','2026-02-20 10:00:00')",
                     Db.Stamp(theNow.AddHours(-1)), Db.Stamp(theNow.AddDays(-10))));
             Assert.Equal(LogType.HRD5, LogManager.Get_LogType(theLog));
             string theResult = "";
             Assert.Equal(new[] { "Hiram" }, LogManager.Get_NCS_Callsign_List(ref theResult, theLog, TimeSpan.FromDays(2)).ToArray());
+
+            // A day/month culture: the cutoff 2 March is not read as 3 February.
+            CultureInfo theCulture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-GB");
+            TimeSpan theSpan = DateTime.UtcNow - new DateTime(2026, 3, 2, 12, 0, 0);
+            Assert.Equal(new[] { "Hiram", "Old" }, LogManager.Get_NCS_Callsign_List(ref theResult, theLog, theSpan).ToArray());
+            Thread.CurrentThread.CurrentCulture = theCulture;
+        }
+
+        /// <summary>
+        /// Whether this process holds theFile open.
+        /// </summary>
+        private static bool IsOpen(string theFile)
+        {
+            Process theList = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { RedirectStandardOutput = true, UseShellExecute = false });
+            string theHandles = theList.StandardOutput.ReadToEnd();
+            theList.WaitForExit();
+            return theHandles.Contains(theFile);
+        }
+
+        [Fact]
+        public void TheFrequencyBandAndStationLookUpsCloseTheirDatabaseWhenNothingMatches()
+        {
+            Gui.FreshConfiguration();
+            new Globals(0);
+            string theFrequencies = Db.Create(Globals.ConfigFileDirectory + "Frequencies.mdb",
+                "CREATE TABLE HF (Designator TEXT, LowerFrequency INTEGER, UpperFrequency INTEGER, Mode TEXT)",
+                "INSERT INTO HF VALUES ('40M',7000000,7300000,'LSB')");
+            string theStations = Db.Create(Globals.ConfigFileDirectory + "Station.mdb",
+                "CREATE TABLE Station (BEGIN_DATE DATETIME, END_DATE DATETIME, CALL TEXT)",
+                "INSERT INTO Station VALUES ('2026-01-01 00:00:00','2026-02-28 23:59:59','K1OLD'), ('2026-03-01 00:00:00','2026-12-31 23:59:59','K1NEW')");
+            string theResult = "";
+            Assert.Equal("40M", LogManager.GetFrequencyDesignator(ref theResult, 7074000));
+            Assert.Equal("", LogManager.GetFrequencyDesignator(ref theResult, 5000000));
+            Assert.False(IsOpen(theFrequencies));
+            Assert.Equal("", LogManager.GetDialMode(ref theResult, "2M"));
+            Assert.False(IsOpen(theFrequencies));
+
+            DataRow theRow = null;
+            CultureInfo theCulture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-GB");
+            Assert.Equal(DatabaseError.OK, LogManager.GetStationInfo(ref theResult, ref theRow, "HAM", "2026-03-02 12:00:00"));
+            Thread.CurrentThread.CurrentCulture = theCulture;
+            Assert.Equal("K1NEW", theRow["CALL"]);
+            Assert.Equal(DatabaseError.QueryError, LogManager.GetStationInfo(ref theResult, ref theRow, "HAM", "2025-06-01 12:00:00"));
+            Assert.False(IsOpen(theStations));
+            Assert.Throws<FormatException>(() => LogManager.GetStationInfo(ref theResult, ref theRow, "HAM", "no date"));
+            Assert.False(IsOpen(theStations));
         }
     }
 }

@@ -53,6 +53,11 @@ namespace QSL_Printer.Tests
                 Assert.Contains("Selected 2 Items", Gui.Text(theForm, "T_Display"));
                 Assert.Contains("G3XYZ", Gui.Text(theForm, "T_Display"));
                 Assert.Contains("JA1ABC", Gui.Text(theForm, "T_Display"));
+                CultureInfo theCulture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-GB");
+                Gui.WithFileDialogs(() => Gui.Click(theForm, "B_ComposeFromLog"), theLog);
+                Thread.CurrentThread.CurrentCulture = theCulture;
+                Assert.Contains("Selected 2 Items", Gui.Text(theForm, "T_Display"));
                 Assert.Equal(Path.GetDirectoryName(theLog), Globals.ConfigFile.GetParameter("LogDatabase", "InitialDirectory"));
                 Gui.Stop(theForm);
             });
