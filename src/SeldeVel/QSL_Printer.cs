@@ -49,6 +49,7 @@ private string              m_EnvelopeTemplateFilename              = "";
 //
 private string              m_LogDatabaseFilename                   = "";
 private DataSet             m_LogDatabaseDataSet                    = null;
+private List<DataRow>       m_LogDatabaseComposedRows               = new List<DataRow>();
 //
 // Macro Control
 //
@@ -381,7 +382,7 @@ private Word.Document Open_WORD_Template(string theFilename)
         {
         if (m_WordApplication == null) m_WordApplication = new Word.Application();
         m_WordApplication.Visible = true;
-        object Filename = m_EnvelopeTemplateFilename;
+        object Filename = theFilename;
         object TemplateType = Type.Missing;
         object Visible = Type.Missing;
         object OpenIt = Type.Missing;
@@ -921,6 +922,7 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
         // Access Database, Get the QSL Needed
         //
         m_LogDatabaseDataSet = new DataSet("Pending_QSLs");
+        m_LogDatabaseComposedRows.Clear();
         //
         // Build SQL Query Command
         //
@@ -973,7 +975,8 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
         if (CK_SortByCountryMasterPrefix.Checked)
             {
             // Sort keys are joined with commas in a fixed order (DXCC, master prefix, manager,
-            // time), whatever order the boxes were checked in. All sorts are ascending.
+            // time), whatever order the boxes were checked in. All sorts are ascending except the
+            // time, which puts the most recent first.
             if (!CK_SortBy_DXCC_CountryCode.Checked) SQL_Command += "ORDER BY ";
             if (CK_SortBy_DXCC_CountryCode.Checked) SQL_Command += ", ";
             SQL_Command += "COL_USER_DEFINED_6 ";
@@ -988,7 +991,7 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
             {
             if (!CK_SortBy_DXCC_CountryCode.Checked && !CK_SortByCountryMasterPrefix.Checked && !CK_Sort_QSL_ManagerCallsign.Checked) SQL_Command += "ORDER BY ";
             if (CK_SortBy_DXCC_CountryCode.Checked || CK_SortByCountryMasterPrefix.Checked || CK_Sort_QSL_ManagerCallsign.Checked) SQL_Command += ", ";
-            SQL_Command += "COL_TIME_ON ";
+            SQL_Command += "COL_TIME_ON DESC ";
             }
         //
         // Do the SQL Query
@@ -1086,6 +1089,7 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
                 //Create Pages
                 //
                 ComposeDocuments(ref MyXML);
+                m_LogDatabaseComposedRows.Add(MyDataRow);
                 }
             //
             // Check if Batch Limit Reached
@@ -1110,9 +1114,9 @@ private void ComposeFromLog(ref string theStatus, ref string theError)
     }
 
 /// <summary>
-/// Marks every row of the last loaded log selection as sent by mail with today's UTC date, keyed on
-/// COL_PRIMARY_KEY. This covers all rows returned by the query, including those skipped by the DXCC
-/// filters or the batch limit. The first failed UPDATE stops the loop and closes the connection,
+/// Marks the rows of the last loaded log selection that were composed as sent by mail with today's
+/// UTC date, keyed on COL_PRIMARY_KEY. Rows skipped by the DXCC filters or the batch limit, and every
+/// row of a preview, stay unmarked. The first failed UPDATE stops the loop and closes the connection,
 /// and earlier rows stay updated.
 /// </summary>
 private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
@@ -1131,6 +1135,11 @@ private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
     if (m_LogDatabaseFilename.Length <= 0)
         {
         theError = "NO Filename for Log Database";
+        return;
+        }
+    if (m_LogDatabaseDataSet.Tables.Count <= 0)
+        {
+        theError = "NO Table in DataSet for Log Database";
         return;
         }
     //
@@ -1158,6 +1167,7 @@ private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
         for (int RowNr = 0; RowNr < MyDataTable.Rows.Count; RowNr++)
             {
             var MyDataRow = MyDataTable.Rows[RowNr];
+            if (!m_LogDatabaseComposedRows.Contains(MyDataRow)) continue;
             SQL_Command =     "UPDATE TABLE_HRD_CONTACTS_V01 ";
             SQL_Command +=    string.Format("SET ");
             SQL_Command +=    string.Format("COL_QSL_SENT='Y'");
@@ -1420,7 +1430,7 @@ private void B_OpenQSL_Click(object sender, EventArgs e)
             {
             m_QSL_BackDocument = Open_VISIO_Document(ref Status, ref Error, m_QSL_TemplateFilename);
             // Label QSL Back
-            L_QSL_Back_Filename.Text = string.Format("QSL Back: {0}", m_QSL_FrontDocument.Name);
+            L_QSL_Back_Filename.Text = string.Format("QSL Back: {0}", m_QSL_BackDocument.Name);
             // Page 2 is adjusted while still in the front document, before the deletes below. The
             // back document is a separate open of the file, so this adjustment does not carry over
             // to it.
@@ -1567,6 +1577,7 @@ private void B_ComposeEnvelope_Click(object sender, EventArgs e)
         //
         // First Add String to Visio  Template File
         //
+        LoadMacroPatterns();
         ComposeVisioDocument(m_EnvelopeDocumentVisio, m_UDP_Message);
         }
     DisplayStatusError(Status, Error);
@@ -1580,7 +1591,7 @@ private void B_SaveFront_Click(object sender, EventArgs e)
     string Status = null;
     string Error = null;
     //
-    if (m_QSL_TemplateFilename.Length > 0)
+    if (m_QSL_TemplateFilename.Length > 0 && m_QSL_FrontDocument != null)
         {
         string Filename;
         string Title;
@@ -1617,7 +1628,7 @@ private void B_SaveBack_Click(object sender, EventArgs e)
     string Status = null;
     string Error = null;
     //
-    if (m_QSL_TemplateFilename.Length > 0)
+    if (m_QSL_TemplateFilename.Length > 0 && m_QSL_BackDocument != null)
         {
         string Filename;
         string Title;
@@ -1654,7 +1665,7 @@ private void B_SaveEnvelope_Click(object sender, EventArgs e)
     string Status = null;
     string Error = null;
     //
-    if (m_EnvelopeTemplateFilename.Length > 0)
+    if (m_EnvelopeTemplateFilename.Length > 0 && m_EnvelopeDocumentVisio != null)
         {
         string Filename;
         string Title;
@@ -2269,6 +2280,7 @@ private void Test02()
     // Sample text for the default "<:" and ":>" markers. Unknown names are replaced with whatever
     // the lookup returns for a missing element.
     string MacroString = "His Call is <:C:>, Freq is <:F:>, ADDR is <:ADDR:>";
+    LoadMacroPatterns();
     string Result = EvaluateMacros(MacroString, SymbolTableXML);
     T_Display.Text += "\r\n";
     T_Display.Text += "MACRO SUBSTITUTION:\r\n";

@@ -150,11 +150,11 @@ namespace System.Data.OleDb
         /// </summary>
         public int Fill(DataSet theDataSet)
         {
-            DataTable theTable = theDataSet.Tables.Contains("Table") ? theDataSet.Tables["Table"] : theDataSet.Tables.Add("Table");
             int theCount = 0;
             using (SqliteCommand theCommand = SelectCommand.ToSqlite())
             using (SqliteDataReader theReader = theCommand.ExecuteReader())
             {
+                DataTable theTable = theDataSet.Tables.Contains("Table") ? theDataSet.Tables["Table"] : theDataSet.Tables.Add("Table");
                 string[] theNames = new string[theReader.FieldCount];
                 Dictionary<string, int> theSeen = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
                 for (int i = 0; i < theNames.Length; i++)

@@ -77,13 +77,13 @@ namespace QSL_Printer.Tests
                 Assert.Equal("W1AW Selected 1 Items", Preview(theForm, theLog, "CK_RcvdAndNotSent", "CK_NON_QSL_Bureau"));
                 Assert.Equal("ZS6XX Selected 1 Items", Preview(theForm, theLog, "CK_With_QSL_ManagerCallsign"));
                 Assert.Equal("G3XYZ W1AW JA2XYZ ZS6XX Selected 4 Items", Preview(theForm, theLog, "CK_RcvdAndNotSent", "CK_SortBy_DXCC_CountryCode"));
-                Assert.Equal("KH6ABC W1AW G3XYZ JA1ABC ZS6XX JA2XYZ Selected 6 Items", Preview(theForm, theLog, "CK_SortMostRecentFirst"));
+                Assert.Equal("JA2XYZ ZS6XX JA1ABC G3XYZ W1AW KH6ABC Selected 6 Items", Preview(theForm, theLog, "CK_SortMostRecentFirst"));
                 Gui.Stop(theForm);
             });
         }
 
         [Fact]
-        public void UseLogComposesEachContactUpToTheBatchSizeAndUpdateLogMarksTheSelection()
+        public void UseLogComposesEachContactUpToTheBatchSizeAndUpdateLogMarksThoseComposed()
         {
             Gui.Run(() =>
             {
@@ -117,7 +117,7 @@ namespace QSL_Printer.Tests
                 Gui.Click(theForm, "B_UpdateLog");
                 Assert.Contains("Error: None", Gui.Status(theForm));
                 string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
-                Assert.Equal(string.Format("1,Y,D,{0};2,Y,D,{0};3,Y,,;4,Q,,;5,Y,D,{0};6,Y,D,{0};", today),
+                Assert.Equal(string.Format("1,Y,D,{0};2,Y,D,{0};3,Y,,;4,Q,,;5,N,,;6,N,,;", today),
                     Db.Query(theLog, "SELECT COL_PRIMARY_KEY, COL_QSL_SENT, COL_QSL_SENT_VIA, substr(CAST(COL_QSLSDATE AS TEXT),1,10) FROM TABLE_HRD_CONTACTS_V01 ORDER BY 1"));
                 Thread.CurrentThread.CurrentCulture = theCulture;
                 Gui.Stop(theForm);
@@ -143,6 +143,9 @@ namespace QSL_Printer.Tests
                 Gui.Check(theForm, "CK_PreviewSelections");
                 Gui.WithFileDialogs(() => Gui.Click(theForm, "B_ComposeFromLog"), new string[] { null });
                 Assert.Contains("FileNotFound", Gui.Status(theForm));
+                Gui.WithFileDialogs(() => Gui.Click(theForm, "B_ComposeFromLog"), Db.Create(Path.Combine(Gui.NewFolder(), "other.mdb"), "CREATE TABLE T (A TEXT)"));
+                Gui.Click(theForm, "B_UpdateLog");
+                Assert.Contains("NO Table in DataSet for Log Database", Gui.Status(theForm));
                 Gui.Stop(theForm);
             });
         }

@@ -127,6 +127,8 @@ namespace QSL_Printer.Tests
                 var theVisio = (Visio.Application)Gui.Field(theForm, "m_VisioApplication");
                 Gui.Click(theForm, "B_CloseFront");
                 Assert.Equal("QSL Front:", Gui.Text(theForm, "L_QSL_Front_Filename"));
+                Gui.WithFileDialogs(() => Gui.Click(theForm, "B_SaveFront"), new string[] { null });
+                Assert.Contains("No QSL Created", Gui.Status(theForm));
                 Gui.Click(theForm, "B_CloseBack");
                 Assert.Equal("QSL Back:", Gui.Text(theForm, "L_QSL_Back_Filename"));
                 Assert.Equal(1, theVisio.Documents.Count);
