@@ -39,8 +39,8 @@ namespace DRADAVAN
         /// <returns></returns>
         public static string AddHttpPrefix(string theURL)
         {
-            if (Regex.IsMatch(theURL, @"http://", RegexOptions.IgnoreCase)) return theURL;
-            if (Regex.IsMatch(theURL, @"https://", RegexOptions.IgnoreCase)) return theURL;
+            if (Regex.IsMatch(theURL, @"^http://", RegexOptions.IgnoreCase)) return theURL;
+            if (Regex.IsMatch(theURL, @"^https://", RegexOptions.IgnoreCase)) return theURL;
             return @"http://" + theURL;
         } // end of AddHttpPrefix() method
 
@@ -140,7 +140,7 @@ namespace DRADAVAN
             // Set the value of the credentials property for the request.
             theRequest.Credentials = CredentialCache.DefaultCredentials;
 
-            WebResponse theResponse;
+            WebResponse theResponse = null;
             try
             {
                 // Specify the transaction timeout value.
@@ -164,6 +164,7 @@ namespace DRADAVAN
             }
             catch (Exception e)
             {
+                if (theResponse != null) theResponse.Close();
                 theResultString = theResultString + e.Message;
                 return AppErrorCode.APP_Error_Exception;
             }
@@ -259,7 +260,7 @@ namespace DRADAVAN
             // Set the value of the credentials property for the request.
             theRequest.Credentials = CredentialCache.DefaultCredentials;
 
-			WebResponse theResponse;
+			WebResponse theResponse = null;
 			try
 			{
                 // Specify the transaction timeout value.
@@ -281,6 +282,7 @@ namespace DRADAVAN
             }
             catch (Exception e)
             {
+                if (theResponse != null) theResponse.Close();
                 theResult = theResult + e.Message;
                 return AppErrorCode.APP_Error_Exception;
             }

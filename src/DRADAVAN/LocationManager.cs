@@ -21,8 +21,8 @@ namespace DRADAVAN
         public static string Download_ARRL_DXCC_CountryList(ref string theStatus, ref string theError)
         {
             // Downloads the country list and writes it to the configured file. On a missing URL or
-            // file name, only theError is set and an empty string is returned. theStatus is never
-            // written.
+            // file name, only theError is set and an empty string is returned. A failed download
+            // sets theError and leaves the saved file as it was. theStatus is never written.
             string theURL;
             string theFileName;
             string theFullPath;
@@ -51,6 +51,11 @@ namespace DRADAVAN
 
             // Download file to fullpath from URL
             ierror = HTML.HTML_GetHttps(ref theBuffer, theURL);
+            if (ierror != AppErrorCode.APP_OK)
+            {
+                theError = "ARRL DXCC Country List Download Failed";
+                return theBuffer;
+            }
 
             // Save buffer to file
             System.IO.File.WriteAllText(theFullPath, theBuffer);
@@ -94,6 +99,11 @@ namespace DRADAVAN
 
             // Download file to fullpath from URL
             ierror = HTML.HTML_GetHttps(ref theBuffer, theURL);
+            if (ierror != AppErrorCode.APP_OK)
+            {
+                theError = "ARRL Outgoing QSL Bureau Download Failed";
+                return theBuffer;
+            }
 
             // Save buffer to file
             System.IO.File.WriteAllText(theFullPath, theBuffer);
@@ -361,10 +371,10 @@ namespace DRADAVAN
                     //*************************
                     // Is QSL Bureau MembersOnly
                     //*************************
+                    theMemberOK = "N";
                     foreach (string bureauCountry in membersOnlyList)
                     {
-                        theMemberOK = "N";
-                        if (theCountryName.IndexOf(bureauCountry) >= 0)
+                        if (theCountryName == bureauCountry)
                         {
                             theMemberOK = "Y";
                             theQSL_BureauMembersOnly = theQSL_BureauMembersOnly + string.Format("{0},", theDXCCnum);

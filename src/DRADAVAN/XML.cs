@@ -114,7 +114,7 @@ namespace DRADAVAN
 			{
 				// find first xmlns keyword
 				if((is_start=return_value.IndexOf("xmlns="))<0)  is_end=is_start;
-				else										 is_end=return_value.IndexOf(">",is_start);
+				else										 is_end=return_value.IndexOf("\"",is_start+"xmlns=\"".Length)+1;
 
 				// remove it from the string
 				if(is_start>0 && is_end>0 && is_end>is_start)
@@ -273,7 +273,7 @@ namespace DRADAVAN
 		public AppErrorCode TestWebClient(ref string theResult)
 		{
 			WebClient		web_client;
-			System.IO.Stream			stream;
+			System.IO.Stream			stream=null;
 			System.IO.StreamReader	reader;
 			string			url=m_URL;
 
@@ -301,6 +301,7 @@ namespace DRADAVAN
 			}
 			catch(Exception ex)
 			{
+				if(stream!=null)	stream.Close();
 				theResult=theResult+ex.Message+"\r\n";
 				return(AppErrorCode.APP_Error_Exception);
 			}
@@ -317,7 +318,7 @@ namespace DRADAVAN
 
 			object mynull = 0;
 			MSIE.Visible = true;
-			object what = m_URL;
+			object what = theURL;
 			object what2 = mynull;
 			object what3 = mynull;
 			object what4 = mynull;
@@ -688,12 +689,12 @@ namespace DRADAVAN
 			// 
 
 			//We create a new HttpWebRequest object that enables us to GET an XML document...
-			HttpWebRequest myRequest=(HttpWebRequest)WebRequest.Create(m_URL);
+			HttpWebRequest myRequest=(HttpWebRequest)WebRequest.Create(theURL);
 
 			//HttpWebResponse passes the WebRequest and tells it to GET the document
 			HttpWebResponse myResponse;
 			//... but before that happens we pass it the proxy information
-			WebProxy myProxy=new WebProxy(m_ProxyServer);
+			WebProxy myProxy=new WebProxy(theProxyServerURL);
 
 			myProxy.Credentials=CredentialCache.DefaultCredentials;
 			myRequest.Proxy	   =myProxy;
@@ -724,7 +725,7 @@ namespace DRADAVAN
 			readStream.Close();
 
 			// populate the document
-			m_XML_Document.LoadXml(readFile);
+			theXmlDocument.LoadXml(readFile);
 
 			// done
 			return(AppErrorCode.APP_OK);
@@ -802,7 +803,6 @@ namespace DRADAVAN
 
 				// display result
 				theResult=theResult+XML_DisplayOverall(ref m_XML_Document);
-				return_value=AppErrorCode.APP_OK;
 			}
 
 			return(return_value);
@@ -1312,7 +1312,7 @@ namespace DRADAVAN
 				// define search key
 				return_value=NullToEmpty(XML_GetDescendantValue(ref temp_xmlDocument,"Key"));
 			}
-			else return_value="KEY NOT FOUND";
+			else return_value="";
 
 			return(return_value);
 		}
@@ -1328,6 +1328,7 @@ namespace DRADAVAN
 
 			err=XML_Load(ref new_xml_document,qrz_query,m_ProxyServer);
 			if(err==AppErrorCode.APP_Error_Exception)	theResult=theResult+"Exception Occurred Retrieving QRZ Login Key\r\n";
+			if(err!=AppErrorCode.APP_OK)				return(m_QRZ_SessionKey="");
 
 			if(m_XML_Document==null)	m_XML_Document=new XmlDocument();
 			m_XML_Document.LoadXml(new_xml_document.OuterXml);
@@ -1433,6 +1434,7 @@ namespace DRADAVAN
 			// grab it
 			theCallsignResponse=new XmlDocument();
 			err=XML_Load(ref theCallsignResponse,qrz_query,m_ProxyServer);
+			if(err!=AppErrorCode.APP_OK)	return(err);
 
 			// DXCC
 			qrz_query=QRZ_CreateQuery(qrz_search_key,c_QRZ_DXCC_Query,m_QRZ_SessionKey);
@@ -1440,6 +1442,7 @@ namespace DRADAVAN
 			// grab it
 			the_DXCC_Response=new XmlDocument();
 			err=XML_Load(ref the_DXCC_Response,qrz_query,m_ProxyServer);
+			if(err!=AppErrorCode.APP_OK)	return(err);
 
 			// Bio
 			qrz_query=QRZ_CreateQuery(qrz_search_key,c_QRZ_BioQuery,m_QRZ_SessionKey);
@@ -1507,6 +1510,7 @@ namespace DRADAVAN
 			XmlDocument	new_xml_document=new XmlDocument();
 			err=XML_Load(ref new_xml_document,qrz_query,m_ProxyServer);
 			if(err==AppErrorCode.APP_Error_Exception)	theResult=theResult+"Exception Occurred Retrieving QRZ Callsign Info\r\n";
+			if(err!=AppErrorCode.APP_OK)				return(err);
 
 			if(m_XML_Document==null)	m_XML_Document=new XmlDocument();
 			m_XML_Document.LoadXml(new_xml_document.OuterXml);

@@ -38,8 +38,8 @@ namespace QSL_Printer.Tests
                     Tool(theForm, "MI_MainMenu_Tools_Generate_XML_CountryCodeFile");
                     Assert.Contains("Error: None", Gui.Status(theForm));
                     Assert.Equal("291,110,006,", Globals.ConfigFile.GetParameter("QSL", "USA_DXCC_Codes"));
-                    Assert.Equal("291,110,006,001,223,227,230,339,150,462,", Globals.ConfigFile.GetParameter("QSL", "QSL_Bureau_DXCC_Codes"));
-                    Assert.Equal("339,462,", Globals.ConfigFile.GetParameter("QSL", "QSL_BureauMembersOnly_DXCC_Codes"));
+                    Assert.Equal("291,110,006,001,223,227,230,339,150,462,107,", Globals.ConfigFile.GetParameter("QSL", "QSL_Bureau_DXCC_Codes"));
+                    Assert.Equal("339,462,107,", Globals.ConfigFile.GetParameter("QSL", "QSL_BureauMembersOnly_DXCC_Codes"));
                     Assert.Equal("291,110,006,001,150,", Globals.ConfigFile.GetParameter("QSL", "3rdPartyTraffic_DXCC_Codes"));
                     XmlDocument theCodes = new XmlDocument();
                     theCodes.Load(Globals.ConfigFileDirectory + "DXCC_CountryCodes.xml");
@@ -48,6 +48,14 @@ namespace QSL_Printer.Tests
                     theNames.Load(Globals.ConfigFileDirectory + "DXCC_CountryNames.xml");
                     Assert.Equal("230", theNames.DocumentElement["Federal_Republic_of_Germany"].InnerText);
                     Assert.True(File.Exists(Globals.ConfigFileDirectory + "DXCC_MasterPrefixes.xml"));
+                    Globals.ConfigFile.SetParameter("URL", "ARRL.DXCC_CountryList.URL", theServer.Url("/arrl/moved.txt"));
+                    Tool(theForm, "MI_MainMenu_Tools_Download_ARRL_DXCC_CountryList");
+                    Assert.Contains("Error: ARRL DXCC Country List Download Failed", Gui.Status(theForm));
+                    Assert.Contains("Hawaii", File.ReadAllText(Globals.ConfigFileDirectory + "ARRL_DXCC_CountryList.txt"));
+                    Globals.ConfigFile.SetParameter("URL", "ARRL.QSL_Bureau.Outgoing.URL", theServer.Url("/arrl/moved.html"));
+                    Tool(theForm, "MI_MainMenu_Tools_Download_ARRL_QSL_Bureau_Outgoing");
+                    Assert.Contains("Error: ARRL Outgoing QSL Bureau Download Failed", Gui.Status(theForm));
+                    Assert.Contains("only to members", File.ReadAllText(Globals.ConfigFileDirectory + "ARRL_QSL_Bureau_Outgoing.html"));
 
                     string theLog = Logs.Create(Gui.NewFolder());
                     Gui.Check(theForm, "CK_PreviewSelections", "CK_USA_Only");

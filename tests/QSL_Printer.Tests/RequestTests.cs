@@ -46,6 +46,12 @@ namespace QSL_Printer.Tests
                     Gui.WithDialog<LoginCredentialsDialog>(() => Gui.MenuItem(theForm, "MSI_Configure_QRZ_Login").PerformClick(),
                         d => { d.UserID = "w1test"; d.Password = "secret"; d.DialogResult = System.Windows.Forms.DialogResult.OK; });
                     Assert.Contains("QRZ.com UserID and Password Configured", Gui.Status(theForm));
+                    Globals.ConfigFile.SetParameter("URL", "QRZ.URL.XML_QUERY", theServer.Url("/moved/?"));
+                    string theResult = "";
+                    Assert.Equal(AppErrorCode.APP_Error_Exception, XML.QRZ_CallsignQuery(ref theResult, "W1AW"));
+                    Gui.Click(theForm, "B_QRZ");
+                    Assert.Contains("No QRZ.com Session Key", Gui.Status(theForm));
+                    Globals.ConfigFile.SetParameter("URL", "QRZ.URL.XML_QUERY", theServer.Url("/xml/current/?"));
                     Gui.Click(theForm, "B_QRZ");
                     Assert.Equal("Hiram Percy Maxim / W1AW\r\n225 Main St\r\nNewington, CT 06111\r\nUnited States", Gui.Text(theForm, "T_Address"));
 
@@ -56,6 +62,10 @@ namespace QSL_Printer.Tests
                     Gui.Type(theForm, "T_Call", "ZZ9ZZ");
                     Gui.Click(theForm, "B_QRZ");
                     Assert.Contains("APP_Error_CallsignNotFound_QRZ", Gui.Status(theForm));
+
+                    XmlDocument theDocument = new XmlDocument();
+                    Assert.Equal(AppErrorCode.APP_OK, XML.XML_Load(ref theDocument, theServer.Url("/xml/current/?s=none;callsign=W1AW"), theServer.Url("")));
+                    Assert.Contains("Invalid session key", theDocument.OuterXml);
                     Gui.Stop(theForm);
                 });
         }
