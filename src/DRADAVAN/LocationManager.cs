@@ -330,21 +330,21 @@ namespace DRADAVAN
                     //       DXCC LOG ENTRIES
                     // ************************************************
 
-                    string thePrefix0 = matchDXCC.Groups[1].Value;
+                    string thePrefixes = matchDXCC.Groups[1].Value;
                     string theCountryName = matchDXCC.Groups[3].Value;
                     string theContinent = matchDXCC.Groups[5].Value;
                     string theITUZone = matchDXCC.Groups[6].Value;
                     string theCQZone = matchDXCC.Groups[7].Value;
                     string theDXCCnum = matchDXCC.Groups[8].Value;
 
-                    Match matchPrefix0 = Regex.Match(thePrefix0, rePrefix);
-                    string TheMasterPrefix = matchPrefix0.Value;
+                    Match matchMasterPrefix = Regex.Match(thePrefixes, rePrefix);
+                    string theMasterPrefix = matchMasterPrefix.Value;
 
                     //*************************
                     // Is QSL Bureau Member
                     //*************************
 
-                    if (thePrefix0.IndexOf('*') >= 0)
+                    if (thePrefixes.IndexOf('*') >= 0)
                     {
                         theBureauOK = "Y";
                         theQSL_BureauDXCCList = theQSL_BureauDXCCList + string.Format("{0},", theDXCCnum);
@@ -357,7 +357,7 @@ namespace DRADAVAN
                     //*************************
                     // Is Third Party Traffic
                     //*************************
-                    if (thePrefix0.IndexOf('#') >= 0)
+                    if (thePrefixes.IndexOf('#') >= 0)
                     {
                         theThirdPartyOK = "Y";
                         theThirdParty = theThirdParty + string.Format("{0},", theDXCCnum);
@@ -386,7 +386,7 @@ namespace DRADAVAN
                     //*************************
                     theUSA = "N";
                     // Any master prefix starting with "K" counts as USA, so "KH6" is included.
-                    if (TheMasterPrefix.StartsWith("K"))
+                    if (theMasterPrefix.StartsWith("K"))
                     {
                         theUSA = "Y";
                         theUSA_DXCCList = theUSA_DXCCList + string.Format("{0},", theDXCCnum);
@@ -395,13 +395,13 @@ namespace DRADAVAN
 
                     buildString += string.Format("  DXCC={0}, M-PFX=|{1}|, CTRY={2}, Bureau={3}, Member={4}, USA={5}, 3rdParty={6}, PFXs=|{7}|, CONT=|{8}|, UTUZ=|{9}|, CQZ=|{10}|\r\n\r\n",
                                                 theDXCCnum,
-                                                TheMasterPrefix,
+                                                theMasterPrefix,
                                                 theCountryName,
                                                 theBureauOK,
                                                 theMemberOK,
                                                 theUSA,
                                                 theThirdPartyOK,
-                                                thePrefix0,
+                                                thePrefixes,
                                                 theContinent,
                                                 theITUZone,
                                                 theCQZone);
@@ -427,8 +427,8 @@ namespace DRADAVAN
                     parentNode.AppendChild(childNode);
                     childNode.SetAttribute("DXCC", theDXCCnum);
                     childNode.SetAttribute("CountryName", theCountryName);
-                    childNode.SetAttribute("MasterPrefix", TheMasterPrefix);
-                    childNode.SetAttribute("Prefixes", thePrefix0);
+                    childNode.SetAttribute("MasterPrefix", theMasterPrefix);
+                    childNode.SetAttribute("Prefixes", thePrefixes);
                     childNode.SetAttribute("ITUzone", theITUZone);
                     childNode.SetAttribute("CQzone", theCQZone);
                     childNode.SetAttribute("Continent", theContinent);
@@ -451,14 +451,14 @@ namespace DRADAVAN
                     parentNode.AppendChild(childNode);
                     childNode.SetAttribute("DXCC", theDXCCnum);
                     childNode.SetAttribute("CountryName", theCountryName);
-                    childNode.SetAttribute("MasterPrefix", TheMasterPrefix);
+                    childNode.SetAttribute("MasterPrefix", theMasterPrefix);
                     theXML = xmlDoc_Names.OuterXml;
 
 
                     //*************************************
                     // Add Node to Master Prefix List XML 
                     //*************************************
-                    string ValidMasterPrefix = ReplaceInvalidCharacters(TheMasterPrefix, InvalidChars, ReplaceChar);
+                    string ValidMasterPrefix = ReplaceInvalidCharacters(theMasterPrefix, InvalidChars, ReplaceChar);
                     // Master prefixes get the "_" prefix so that a prefix starting with a digit is
                     // still a valid element name.
                     childNode = xmlDoc_Prefixes.CreateElement("_" + ValidMasterPrefix);
@@ -467,7 +467,7 @@ namespace DRADAVAN
                     parentNode.AppendChild(childNode);
                     childNode.SetAttribute("DXCC", theDXCCnum);
                     childNode.SetAttribute("CountryName", theCountryName);
-                    childNode.SetAttribute("MasterPrefix", TheMasterPrefix);
+                    childNode.SetAttribute("MasterPrefix", theMasterPrefix);
                     theXML = xmlDoc_Prefixes.OuterXml;
 
                 }  // end else
@@ -523,19 +523,19 @@ namespace DRADAVAN
 
             theSection = "QSL";
             theKeyword = "USA_DXCC_Codes";
-            theParameter = string.Format("{0}", theUSA_DXCCList);
+            theParameter = theUSA_DXCCList;
             Globals.ConfigFile.SetParameter(theSection, theKeyword, theParameter, true);
 
             theKeyword = "QSL_Bureau_DXCC_Codes";
-            theParameter = string.Format("{0}", theQSL_BureauDXCCList);
+            theParameter = theQSL_BureauDXCCList;
             Globals.ConfigFile.SetParameter(theSection, theKeyword, theParameter, true);
 
             theKeyword = "QSL_BureauMembersOnly_DXCC_Codes";
-            theParameter = string.Format("{0}", theQSL_BureauMembersOnly);
+            theParameter = theQSL_BureauMembersOnly;
             Globals.ConfigFile.SetParameter(theSection, theKeyword, theParameter, true);
 
             theKeyword = "3rdPartyTraffic_DXCC_Codes";
-            theParameter = string.Format("{0}", theThirdParty);
+            theParameter = theThirdParty;
             Globals.ConfigFile.SetParameter(theSection, theKeyword, theParameter, true);
 
             return buildString;
@@ -582,20 +582,18 @@ namespace DRADAVAN
         /// </summary>
         public static DataRow GetJoin_Prefix_DXCC_Location (string theFullpath, string theCallsign)
         {
-            string theTestpath = "";
+            string theTestPrefix = "";
             string theBuffer = "";
             string theMessage = "";
-            DataSet theDataSet = new DataSet();
-            DataTable theDataTable = new DataTable();
             string theQuery;
-            string theReturnString = "";
+            string thePrefixQuery = "";
             DataRow theDataRow = null;
 
-            theTestpath = theCallsign;
+            theTestPrefix = theCallsign;
 
-            while (theTestpath.Length > 0)
+            while (theTestPrefix.Length > 0)
             {
-                theBuffer += string.Format("Prefix={0}\r\n", theTestpath);
+                theBuffer += string.Format("Prefix={0}\r\n", theTestPrefix);
                 DatabaseError derror;
 
                 theQuery = "";
@@ -605,15 +603,15 @@ namespace DRADAVAN
                 theQuery += "AND Location.Location=Prefix.Location";
 
                 // Single quotes are doubled so that the value stays inside the SQL string literal.
-                theReturnString = string.Format(theQuery, theTestpath.Replace("'", "''"));
+                thePrefixQuery = string.Format(theQuery, theTestPrefix.Replace("'", "''"));
 
-                derror = Adapter.Load_DataRow_From_Database_Using_Query(ref theMessage, ref theDataRow, theFullpath, theReturnString);
+                derror = Adapter.Load_DataRow_From_Database_Using_Query(ref theMessage, ref theDataRow, theFullpath, thePrefixQuery);
                 if(theDataRow != null)
                 {
                     break;
                 }
 
-                theTestpath = theTestpath.Substring(0,theTestpath.Length-1);
+                theTestPrefix = theTestPrefix.Substring(0,theTestPrefix.Length-1);
             }
 
             return theDataRow;
@@ -625,8 +623,6 @@ namespace DRADAVAN
         public static DataRow GetJoin_DXCC_Location (string theFullpath, string theDXCC_CountryCode)
         {
             string theBuffer = "";
-            DataSet theDataSet = new DataSet();
-            DataTable theDataTable = new DataTable();
             string theQuery;
             // A code that is not numeric falls back to 0 and is still queried.
             int theCountryCode = 0;
@@ -763,8 +759,7 @@ namespace DRADAVAN
 
             // Breakup Callsign into its prefix sections. 
 
-            string theCallsignToSplit = theCallsign;
-            string[] thePortions = theCallsignToSplit.Split('/');
+            string[] thePortions = theCallsign.Split('/');
 
             int imax = thePortions.GetUpperBound(0);
             string theString = "";
