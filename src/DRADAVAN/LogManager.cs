@@ -371,7 +371,7 @@ namespace DRADAVAN
             {
                 theResult = theResult + String.Format("{0}, Query={1}\r\n", theDatabaseError, theQuery);
                 // On error an empty list is returned, never null.
-                theItemList = new System.Collections.ArrayList();
+                theItemList = new ArrayList();
             }
 
             return theItemList;
@@ -469,12 +469,7 @@ namespace DRADAVAN
             DataSet theDataSet = new DataSet("StationInformation");
             theCommand.Fill(theDataSet);
 
-            ArrayList theFieldList = new ArrayList();
-            foreach (DataTable theDataTable in theDataSet.Tables)
-                theFieldList.Add(theDataTable.TableName);
-
-            DataTable theFoundDataTable = new DataTable();
-            theFoundDataTable = theDataSet.Tables[0];
+            DataTable theFoundDataTable = theDataSet.Tables[0];
             if (theFoundDataTable.Rows.Count <= 0)
             {
                 Database.Close_Connection_OLEDB(theConnection);
@@ -648,8 +643,7 @@ namespace DRADAVAN
                 {
                     // The Frequency was foud in this table
                     // Close the Database Connection 
-                    DataTable theFoundDataTable = new DataTable();
-                    theFoundDataTable = theDataSet.Tables[0];
+                    DataTable theFoundDataTable = theDataSet.Tables[0];
                     if (theFoundDataTable.Rows.Count <= 0)
                     {
                         theResult = theResult + String.Format("Error Reading Database={0}, Table={1}\r\n  Query={2}\r\n", theFilename, theTableName, theQuery);
@@ -735,8 +729,7 @@ namespace DRADAVAN
                 {
                     // The Frequency was foud in this table
                     // Close the Database Connection 
-                    DataTable theFoundDataTable = new DataTable();
-                    theFoundDataTable = theDataSet.Tables[0];
+                    DataTable theFoundDataTable = theDataSet.Tables[0];
                     if (theFoundDataTable.Rows.Count <= 0)
                     {
                         theResult = theResult + String.Format("Error Reading Database={0}, Table={1}\r\n  Query={2}\r\n", theFilename, theTableName, theQuery);
