@@ -230,7 +230,7 @@ private string Select_VISIO_Template(RadioDocumentType theRadioDocumentType)
     {
     string RetVal = "";
     string InitialDirectory = "";
-    string Filter3 = "";
+    string TemplateFilter = "";
     string Filter = "";
     string VisioTitle = "";
     string Section = "";
@@ -240,19 +240,19 @@ private string Select_VISIO_Template(RadioDocumentType theRadioDocumentType)
     switch (theRadioDocumentType)
         {
         case RadioDocumentType.QSL:
-            Filter3 = "VISIO QSL|*[QSL].vsd";
+            TemplateFilter = "VISIO QSL|*[QSL].vsd";
             Section = "QSL";
             VisioTitle = "Open File: QSL Card Template";
             break;
         case RadioDocumentType.Envelope:
-            Filter3 = "VISIO ENV|*[ENV].vsd";
+            TemplateFilter = "VISIO ENV|*[ENV].vsd";
             Section = "Envelope";
             VisioTitle = "Open File: Envelope Template";
             break;
         }
     
     Filter = "";
-    Filter += Filter3;
+    Filter += TemplateFilter;
     Filter += AllFiles;
     InitialDirectory = Globals.ConfigFile.GetParameter(Section, "TemplateDirectory");
     if (InitialDirectory.Length <= 0) InitialDirectory = Globals.ConfigFileDirectory;
@@ -790,7 +790,6 @@ private void Translate_StationCallsign(string theStationCallsign, string theCall
 /// </summary>
 private void UpdateSymbolTableWithFormData(ref XmlDocument theSymbolTable)
     {
-    XmlElement DocumentElement = theSymbolTable.DocumentElement;
     String TestUdpMessage = m_UDP_Message.OuterXml;
     if (TestUdpMessage.Length <= 0) m_UDP_Message = XML.XML_CreateDocument("QSL_Request");
     //
@@ -806,7 +805,6 @@ private void UpdateSymbolTableWithFormData(ref XmlDocument theSymbolTable)
             XML.XML_UpdateDescendantValue(ref theSymbolTable, SymbolName, ThisControl.Text);
             }
         }
-    string TestSymbolTable = theSymbolTable.OuterXml;
     return;
     }
 
@@ -1154,15 +1152,13 @@ private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
         }
     else
         {
-        OleDbDataAdapter MyOleDbDataAdapter = new OleDbDataAdapter();
         //
         // Issue SQL UPDATE Command for Each DataRow
         //
         DateTime RightNowZ = DateTime.UtcNow;
         // Only the date is written, in the culture-independent yyyy-MM-dd form, taken from the
         // current UTC time, so near midnight it can differ from the local date.
-        DateTime RightNowZ_DateOnly = new DateTime(RightNowZ.Year, RightNowZ.Month, RightNowZ.Day);
-        String LocalDate = RightNowZ.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+        String DateZ = RightNowZ.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         //
         for (int RowNr = 0; RowNr < MyDataTable.Rows.Count; RowNr++)
             {
@@ -1172,7 +1168,7 @@ private void UpdateLog_QSLs_Sent(ref string theStatus, ref string theError)
             SQL_Command +=    string.Format("SET ");
             SQL_Command +=    string.Format("COL_QSL_SENT='Y'");
             SQL_Command +=    string.Format(", COL_QSL_SENT_VIA='D'");
-            SQL_Command +=    string.Format(", COL_QSLSDATE=#{0}#", LocalDate);
+            SQL_Command +=    string.Format(", COL_QSLSDATE=#{0}#", DateZ);
             SQL_Command +=    string.Format(" WHERE COL_PRIMARY_KEY={0};", MyDataRow["COL_PRIMARY_KEY"].ToString());
             MyDatabaseError = Schema.SQL_Command(MyOleDbConnection, SQL_Command);
             if (MyDatabaseError != DatabaseError.OK)
@@ -1220,7 +1216,7 @@ private string GetMailingAddressFromQRZ(ref string theStatus, ref string theErro
     ArrayList PrefixList;
     // The prefix list comes from the DXCC database file in the config directory. An empty list
     // leaves the query callsign empty.
-    PrefixList = new ArrayList(LocationManager.GetCallsignPrefixList(DxccPrefixFileFqfn, theCallsign));
+    PrefixList = LocationManager.GetCallsignPrefixList(DxccPrefixFileFqfn, theCallsign);
     //
     string CallsignPrefix = "";
     string CallsignSuffix = "";
@@ -1257,10 +1253,10 @@ private string GetMailingAddressFromQRZ(ref string theStatus, ref string theErro
             Contact.GetCallsignInfo(m_QRZ_CallsignQueryResponse);
             Contact.Get_DXCC_Info(m_QRZ_DXCC_QueryResponse);
             //
-            string SC = Contact.m_Error;
+            string SessionError = Contact.m_Error;
             // A callsign unknown to QRZ is reported through "Not found:" in the session error
             // text, not through the error code.
-            if(SC.Contains("Not found:"))
+            if(SessionError.Contains("Not found:"))
                 {
                 theError = AppErrorCode.APP_Error_CallsignNotFound_QRZ.ToString();
                 }
@@ -2162,7 +2158,7 @@ private void DisplaySpecialFolders()
         //Display Special Folders
         //
         TextBox TempTB = new TextBox();
-        TempTB.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right));
+        TempTB.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         TempTB.Multiline = true;
         TempTB.ScrollBars = ScrollBars.Both;
         TempTB.Text = DisplayString;

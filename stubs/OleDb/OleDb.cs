@@ -135,8 +135,6 @@ namespace System.Data.OleDb
 
     public class OleDbDataAdapter
     {
-        public OleDbDataAdapter() { SelectCommand = new OleDbCommand(); }
-
         public OleDbDataAdapter(string theSelectCommandText, OleDbConnection theConnection)
         {
             SelectCommand = new OleDbCommand(theSelectCommandText, theConnection);
