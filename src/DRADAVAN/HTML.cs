@@ -126,9 +126,6 @@ namespace DRADAVAN
                 ref string theResultString,
                 string theURL)
         {
-            // Only the UTF-8 reader below is used to read the body.
-            Byte[] RecvBytes = new Byte[60000];
-
             theResultString = theResultString + String.Format("URL={0}\r\n", theURL);
 
             // Create a request for the URL.
@@ -249,8 +246,6 @@ namespace DRADAVAN
         /// <returns></returns>
         private static AppErrorCode HTML_GetHttps(ref string theResult)
         {
-            Byte[] RecvBytes = new Byte[60000];
-
             theResult = theResult + String.Format("URL={0}\r\n", m_URL);
 
             // Create a request for the URL.

@@ -832,8 +832,7 @@ namespace DRADAVAN
 			theResult=theResult+string.Format("Search Key={0}\r\n",search_string);
 
 			// create temporary string and namespace manager
-			XmlDocument	temp_XML_Document=new XmlDocument();
-			temp_XML_Document=m_XML_Document;
+			XmlDocument	temp_XML_Document=m_XML_Document;
 			XmlnsSetup(ref temp_XML_Document, ref m_XML_NamespaceManager);
 
 			// Find Document root Node
@@ -1223,8 +1222,8 @@ namespace DRADAVAN
 			// build complete query string
 			return_value=server+
 						 c_QRZ_UseridParm+theQRZ_Username+
-						 ";password="+theQRZ_Password+
-						 ";agent="+c_PRIRENIA_Agent;
+						 ";"+c_QRZ_PasswordParm+theQRZ_Password+
+						 ";"+c_QRZ_AgentParm+c_PRIRENIA_Agent;
 
 			// return the result
 			return(return_value);
