@@ -400,28 +400,28 @@ namespace DRADAVAN
             string theTableName;
             string theFilenameSubKey = "";
             string theTableNameSubKey = "";
-            string theService2;
-            string theCallsign2;
+            string theStationService;
+            string theStationCallsign;
 
             // HAM or MARS?
-            if (theService.Length > 0) theService2 = theService; else theService2 = Globals.ConfigFile.GetParameter("BehaviorModes", "OperatingMode", true);
-            if (theService2.Length <= 0) theService2 = "HAM";
+            if (theService.Length > 0) theStationService = theService; else theStationService = Globals.ConfigFile.GetParameter("BehaviorModes", "OperatingMode", true);
+            if (theStationService.Length <= 0) theStationService = "HAM";
 
             // Callsign for this Service
-            if (theCallsign.Length > 0) theCallsign2 = theCallsign;
+            if (theCallsign.Length > 0) theStationCallsign = theCallsign;
             else
             {
-                switch (theService2)
+                switch (theStationService)
                 {
                     case "HAM":
-                        theCallsign2 = Globals.ConfigFile.GetParameter("BehaviorModes", "Current_HAM_Callsign", true);
+                        theStationCallsign = Globals.ConfigFile.GetParameter("BehaviorModes", "Current_HAM_Callsign", true);
                         break;
 
                     case "MARS":
-                        theCallsign2 = Globals.ConfigFile.GetParameter("BehaviorModes", "Current_MARS_Callsign", true);
+                        theStationCallsign = Globals.ConfigFile.GetParameter("BehaviorModes", "Current_MARS_Callsign", true);
                         break;
                     default:
-                        theCallsign2 = Globals.ConfigFile.GetParameter("BehaviorModes", "Current_HAM_Callsign", true);
+                        theStationCallsign = Globals.ConfigFile.GetParameter("BehaviorModes", "Current_HAM_Callsign", true);
                         break;
                 }
             }
@@ -432,7 +432,7 @@ namespace DRADAVAN
             {
                 // The database is found per callsign through the config key
                 // "<callsign>_StationDatabase".
-                theFilenameSubKey = theCallsign2 + "_StationDatabase";
+                theFilenameSubKey = theStationCallsign + "_StationDatabase";
                 theFilename = Globals.ConfigFileDirectory + Globals.ConfigFile.GetParameter("Files", theFilenameSubKey, true);
             }
 

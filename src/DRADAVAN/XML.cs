@@ -316,14 +316,14 @@ namespace DRADAVAN
 			Type explorerType=Type.GetTypeFromCLSID(new Guid("0002DF01-0000-0000-C000-000000000046"));
 			InternetExplorer MSIE = (InternetExplorer)Activator.CreateInstance(explorerType);
 
-			object mynull = 0;
+			object no_option = 0;
 			MSIE.Visible = true;
-			object what = theURL;
-			object what2 = mynull;
-			object what3 = mynull;
-			object what4 = mynull;
-			object what5 = Type.Missing;
-			MSIE.Navigate2(ref what, ref what2, ref what3, ref what4, ref what5);
+			object url = theURL;
+			object flags = no_option;
+			object target_frame = no_option;
+			object post_data = no_option;
+			object headers = Type.Missing;
+			MSIE.Navigate2(ref url, ref flags, ref target_frame, ref post_data, ref headers);
 
 			document="Document is Simulated\r\n"; 
 			theResult=theResult+document;
