@@ -1218,16 +1218,16 @@ private string GetMailingAddressFromQRZ(ref string theStatus, ref string theErro
     // leaves the query callsign empty.
     PrefixList = LocationManager.GetCallsignPrefixList(DxccPrefixFileFqfn, theCallsign);
     //
-    string CallsignPrefix = "";
+    string QueryCallsign = "";
     string CallsignSuffix = "";
     if (PrefixList.Count > 0)
-        CallsignPrefix = (string)PrefixList[PrefixList.Count - 1];
+        QueryCallsign = (string)PrefixList[PrefixList.Count - 1];
     if (PrefixList.Count > 0)
         CallsignSuffix = (string)PrefixList[0];
     //
     //Query QRZ.com Bio and DXCC
     //
-    MyErrCode = XML.QRZ_CallsignQuery(ref m_QRZ_LogonResponse, ref m_QRZ_CallsignQueryResponse, ref m_QRZ_DXCC_QueryResponse, ref m_QRZ_BioQueryResponse, CallsignPrefix, "", "");
+    MyErrCode = XML.QRZ_CallsignQuery(ref m_QRZ_LogonResponse, ref m_QRZ_CallsignQueryResponse, ref m_QRZ_DXCC_QueryResponse, ref m_QRZ_BioQueryResponse, QueryCallsign, "", "");
     //
     if (MyErrCode != AppErrorCode.APP_OK)
         {
@@ -1272,7 +1272,7 @@ private string GetMailingAddressFromQRZ(ref string theStatus, ref string theErro
                 string ContactPrint = Fname + " " + Name;
                 //
                 if(Fname.Length > 0 || Name.Length > 0)
-                    EntityName = ContactPrint + " / " + CallsignPrefix + "\r\n";
+                    EntityName = ContactPrint + " / " + QueryCallsign + "\r\n";
                 else
                     EntityName = "";
                 string Addr1 = Conv.CamelCase(Contact.m_Addr1);
